@@ -930,6 +930,11 @@ public class PlayerControls : MonoBehaviour {
 			// mute the music 
 		}
 	}
+	//声音按钮
+	public void UI_MainMenu_soundClick(){
+		PlayerPrefs.SetInt("soundon", PlayerPrefs.GetInt("soundon", 1) == 1 ? 0 : 1);
+		checkSoundOn();
+	}
 	#endregion// 声音
 	
 	#endregion// 启动
@@ -2014,6 +2019,7 @@ public class PlayerControls : MonoBehaviour {
 		}
 		
 		
+		Speed = isFly ? flyzspeed : normalspeed;
 		GameDistance += Speed * Time.deltaTime;
 
 		//防止ios出现飞到话的bug。原来飞到一半往重力移动时，又出来一个切换场景。状态继续调用。无法完成切换影响转台
@@ -3490,6 +3496,19 @@ public class PlayerControls : MonoBehaviour {
 		UI_Prompt_yes = yes;
 		UI_Prompt_no = no;
 		NGUITools.SetActive(UI_Prompt, true);
+	}
+	//提问UI的按钮
+	public void UI_Prompt_yesClick(){
+		NGUITools.SetActive(UI_Prompt, false);
+		if(UI_Prompt_yes != null){
+			UI_Prompt_yes();
+		}
+	}
+	public void UI_Prompt_noClick(){
+		NGUITools.SetActive(UI_Prompt, false);
+		if(UI_Prompt_no != null){
+			UI_Prompt_no();
+		}
 	}
 	
 	public void RatingCheck(){
