@@ -64,6 +64,23 @@ public static class Scene
 		}
 		return component;
 	}
+
+	// A zombie standing on the road, a child of the platform nearest to z; life 0 keeps its own MAXLIFE
+	public static Zombie PlaceZombie(float z, float x, float life)
+	{
+		Platform road = null;
+		foreach (Platform platform in GameObject.FindWithTag("PlatformCreator").GetComponentsInChildren<Platform>())
+		{
+			if (road == null || Math.Abs(platform.transform.position.z - z) < Math.Abs(road.transform.position.z - z)) road = platform;
+		}
+		if (road == null) return null;
+		GameObject go = new GameObject("zombie");
+		Zombie zombie = (Zombie)go.GetComponent(typeof(Zombie));
+		if (life > 0) zombie.MAXLIFE = life;
+		go.transform.position = new Vector3(x, 0, z);
+		go.transform.parent = road.transform;
+		return zombie;
+	}
 }
 
 public static class Program
@@ -123,7 +140,7 @@ public static class Program
 			Input.acceleration = new Vector3(Number(words[1]), 0, 0);
 			return;
 		case "zombie":
-			PlaceZombie(Number(words[1]), Number(words[2]), words.Length > 3 ? words[3] : null);
+			if (Scene.PlaceZombie(Number(words[1]), Number(words[2]), words.Length > 3 ? Number(words[3]) : 0) == null) Console.WriteLine("no road to stand on");
 			return;
 		case "Money_EndBuy":
 			Console.WriteLine("Money_EndBuy is the store's callback, not a button");
@@ -150,26 +167,6 @@ public static class Program
 	{
 		if (typeof(Component).IsAssignableFrom(type)) return new GameObject(word).GetComponent(type);
 		return Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
-	}
-
-	// A zombie standing on the road, a child of the platform nearest to z
-	static void PlaceZombie(float z, float x, string life)
-	{
-		Platform road = null;
-		foreach (Platform platform in GameObject.FindWithTag("PlatformCreator").GetComponentsInChildren<Platform>())
-		{
-			if (road == null || Math.Abs(platform.transform.position.z - z) < Math.Abs(road.transform.position.z - z)) road = platform;
-		}
-		if (road == null)
-		{
-			Console.WriteLine("no road to stand on");
-			return;
-		}
-		GameObject go = new GameObject("zombie");
-		Zombie zombie = (Zombie)go.GetComponent(typeof(Zombie));
-		if (life != null) zombie.MAXLIFE = Number(life);
-		go.transform.position = new Vector3(x, 0, z);
-		go.transform.parent = road.transform;
 	}
 
 	static string Changed(string[] before, string[] now)
