@@ -124,8 +124,8 @@ public static class Program
 			for (int i = int.Parse(words[1]); i > 0; i--) Host.Frame();
 			return;
 		case "key":
-			if (!Enum.IsDefined(typeof(KeyCode), words[1])) throw new ArgumentException();
-			Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+			if (Enum.IsDefined(typeof(KeyCode), words[1])) Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+			else Console.WriteLine("unknown key: " + words[1]);
 			return;
 		case "swipe":
 			Input.touches.Add(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(Number(words[1]), Number(words[2])) });
@@ -153,9 +153,14 @@ public static class Program
 			return;
 		}
 		ParameterInfo[] parameters = method.GetParameters();
-		if (parameters.Length > 1 || (parameters.Length == 1 && words.Length < 2 && parameters[0].ParameterType.IsValueType))
+		if (parameters.Length > 1)
 		{
-			Console.WriteLine(words[0] + " takes " + parameters.Length + " argument(s); a message carries one");
+			Console.WriteLine(words[0] + " takes " + parameters.Length + " arguments; a message carries one");
+			return;
+		}
+		if (parameters.Length == 1 && words.Length < 2 && parameters[0].ParameterType.IsValueType)
+		{
+			Console.WriteLine(words[0] + " needs a " + parameters[0].ParameterType.Name);
 			return;
 		}
 		object value = parameters.Length == 1 && words.Length > 1 ? Argument(parameters[0].ParameterType, words[1]) : null;
