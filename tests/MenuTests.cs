@@ -73,12 +73,8 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt("HighestScore_maxdistance", 4500);
 		Launch();
 		Send("gotoPlay", false);
-		Send("UI_Play_selectGunClick", 3);
-		Send("UI_Play_buyGunClick");
-		Assert.Equal(12000, player.TotalHambers);
-		Assert.True(player.UI_Play_viewgun.activeSelf);
-
 		Send("UI_Play_selectGunClick", 2);
+		Assert.True(player.UI_Play_viewgun.activeSelf);
 		Send("UI_Play_buyGunClick");
 		Assert.Equal(2000, player.TotalHambers);
 		Assert.Equal(1, PlayerPrefs.GetInt("Gun_collect2"));

@@ -147,15 +147,7 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 
-		public Color(float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
-
-		public static Color blue { get { return new Color(0, 0, 1, 1); } }
+		public static Color blue { get { return new Color { b = 1, a = 1 }; } }
 	}
 
 	public static class Mathf
