@@ -174,6 +174,7 @@ public static class Program
 		return Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
 	}
 
+	// The parts of a state that changed
 	static string Changed(string[] before, string[] now)
 	{
 		List<string> changed = new List<string>();

@@ -8,8 +8,6 @@ namespace UnityEngine
 	// A plain perspective camera looking along +z from its position
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
-
 		// The camera on the object tagged "MainCamera"
 		public static Camera main
 		{
@@ -20,7 +18,8 @@ namespace UnityEngine
 			}
 		}
 
-		float HalfHeight { get { return (float)Math.Tan(fieldOfView * Math.PI / 360); } }
+		// Half the height of the view at distance 1, for Unity's default 60 degrees
+		float HalfHeight { get { return (float)Math.Tan(Math.PI / 6); } }
 
 		float Aspect { get { return (float)Screen.width / Screen.height; } }
 
