@@ -70,8 +70,7 @@ public class RunTests : GameTest
 		Assert.Equal(1, player.JumpState);
 		Assert.Equal(player.upspeed, player.rigidbody.velocity.y);
 		Assert.Equal(1, Played(player.acJump));
-		player.rigidbody.velocity = new Vector3(0, -1, 0);
-		Frames(1);
+		Until(() => player.JumpState == 2);
 		Send("OnCollisionEnter");
 		Assert.Equal(0, player.JumpState);
 		Assert.Equal(0, player.PlayerAnimation_iState);
@@ -104,7 +103,7 @@ public class RunTests : GameTest
 		Frames(1);
 		Assert.True(player.isFly);
 		Assert.False(player.collider.enabled);
-		Assert.Equal(player.flyupspeed, player.rigidbody.velocity.y);
+		Assert.Equal(player.flyupspeed - player.flyg_down * Time.deltaTime, player.rigidbody.velocity.y, 3);
 		Transform coins = null;
 		foreach (GameObject go in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
 		{
@@ -117,6 +116,7 @@ public class RunTests : GameTest
 		Assert.Equal(player.flyzspeed, player.Speed);
 		Assert.Equal(50, player.GameDistance - start, 2);
 
+		Until(() => player.collider.enabled);
 		Send("OnCollisionEnter");
 		Frames(1);
 		Assert.False(player.isFly);

@@ -1,5 +1,5 @@
 // Stand-ins for UnityEngine's components and assets. They keep what they are told and simulate
-// nothing: no physics, rendering or sound. The camera computes real screen and world positions.
+// nothing: no collisions, rendering or sound. The camera computes real screen and world positions.
 using System;
 using System.Collections.Generic;
 
@@ -136,7 +136,7 @@ namespace UnityEngine
 		public Vector3 point;
 	}
 
-	// No colliders are simulated: a raycast hits nothing, gravity is kept
+	// No colliders are simulated: a raycast hits nothing; the frame loop adds gravity to velocities
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);

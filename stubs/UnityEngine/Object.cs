@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's objects (Object, GameObject, Component, Behaviour, MonoBehaviour,
-// Transform) and for the engine's own side: the frame loop that calls the scripts. Objects live
-// in a plain list; there is no scene file, physics, rendering or sound.
+// Transform) and for the engine's own side: the frame loop that calls the scripts and adds gravity
+// to rigidbodies' velocities. Objects live in a plain list; there is no scene file, collision,
+// rendering or sound.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -345,7 +346,7 @@ namespace UnityEngine
 	{
 		internal static List<GameObject> destroyQueue = new List<GameObject>();
 
-		// Start before a script's first update, then FixedUpdate, Update and LateUpdate, then the Destroys
+		// Start before a script's first update, then FixedUpdate, gravity, Update and LateUpdate, then the Destroys
 		public static void Frame()
 		{
 			foreach (MonoBehaviour behaviour in Running())
@@ -357,6 +358,12 @@ namespace UnityEngine
 				}
 			}
 			foreach (MonoBehaviour behaviour in Running()) behaviour.Call("FixedUpdate", null);
+			// The physics step: gravity speeds each rigidbody up; positions stay where the scripts put them
+			foreach (GameObject go in GameObject.all.ToArray())
+			{
+				Rigidbody body = go.destroyed || !go.activeInHierarchy ? null : go.components.Find(component => component is Rigidbody) as Rigidbody;
+				if ((object)body != null) body.velocity = body.velocity + Physics.gravity * Time.deltaTime;
+			}
 			foreach (MonoBehaviour behaviour in Running()) behaviour.Call("Update", null);
 			foreach (MonoBehaviour behaviour in Running()) behaviour.Call("LateUpdate", null);
 			foreach (GameObject go in destroyQueue.ToArray()) go.DestroyNow();
