@@ -9,8 +9,9 @@ using Object = UnityEngine.Object;
 
 public static class Scene
 {
-	// An object "Player" with PlayerControls, each public object field wired to a placeholder
-	public static PlayerControls Build()
+	// An object "Player" with PlayerControls, each public object field wired to a placeholder and
+	// each NAME=VALUE setting given to its public field, as the Inspector would
+	public static PlayerControls Build(params string[] settings)
 	{
 		Host.Reset();
 		Time.deltaTime = 1 / 30f;
@@ -19,6 +20,24 @@ public static class Scene
 		PlayerControls player = (PlayerControls)go.AddComponent(typeof(PlayerControls));
 		Wire(player);
 		player.isLoadLevelHambers = true;
+		foreach (string setting in settings)
+		{
+			string[] pair = setting.Split('=', 2);
+			FieldInfo field = typeof(PlayerControls).GetField(pair[0], BindingFlags.Public | BindingFlags.Instance);
+			if (pair.Length < 2 || field == null || !(field.FieldType.IsPrimitive || field.FieldType == typeof(string)))
+			{
+				Console.WriteLine("not a setting of PlayerControls: " + setting);
+				continue;
+			}
+			try
+			{
+				field.SetValue(player, Convert.ChangeType(pair[1], field.FieldType, CultureInfo.InvariantCulture));
+			}
+			catch (Exception e) when (e is FormatException || e is OverflowException)
+			{
+				Console.WriteLine("cannot read: " + setting);
+			}
+		}
 		go.SetActive(true);
 		return player;
 	}
@@ -87,9 +106,9 @@ public static class Program
 {
 	static Dictionary<Object, string> seen = new Dictionary<Object, string>();
 
-	public static void Main()
+	public static void Main(string[] args)
 	{
-		PlayerControls player = Scene.Build();
+		PlayerControls player = Scene.Build(args);
 		Look(false);
 		Host.Frame();
 		Look(true);
@@ -103,12 +122,15 @@ public static class Program
 			{
 				Run(player, words);
 			}
-			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is OverflowException)
+			catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is IndexOutOfRangeException || e is OverflowException)
 			{
 				Console.WriteLine("cannot read: " + line.Trim());
 			}
 			Look(true);
 		}
+		// The game closes: it hears so, and the prefs are kept for the next start
+		player.gameObject.SendMessage("OnApplicationQuit", null);
+		PlayerPrefs.Save();
 	}
 
 	static float Number(string word)
