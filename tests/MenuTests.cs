@@ -112,6 +112,14 @@ public class MenuTests : GameTest
 		Send("SelectPlayer", 0);
 		Assert.Same(first, player.Gun_normalPrefabs);
 		Assert.False(player.player_gameobjs[2].activeSelf);
+
+		Send("SelectPlayer", 1);
+		NewGame();
+		Send("gotoPause", false);
+		Assert.Equal(1, PlayerPrefs.GetInt("Daoju_playerinfo"));
+		Launch();
+		Assert.True(player.player_gameobjs[1].activeSelf);
+		Assert.Same(player.Gun_normalPrefabs2, player.Gun_normalPrefabs);
 	}
 
 	[Fact]
@@ -152,6 +160,10 @@ public class MenuTests : GameTest
 		Send("Money_StartBuy", 1);
 		Assert.Contains("IABAndroid: purchase com.lorvelin.cityrun3d2.gold1 asked, not paid", log.ToString());
 		Assert.Equal(20600, player.TotalHambers);
+
+		Launch();
+		Send("gotoStoreMoney", false);
+		Assert.False(player.UI_Money_sharebutton.activeSelf);
 	}
 
 	[Fact]

@@ -238,6 +238,10 @@ public class RunTests : GameTest
 	{
 		Launch();
 		NewGame();
+		Send("PlayerDead");
+		Until(() => player.UI_curState == PlayerControls.UI_STATE_SCORE_END);
+		NewGame();
+		Assert.True(player.PauseButton.activeSelf);
 		player.rigidbody.velocity = new Vector3(0, -3, 0);
 		Send("OnApplicationPause");
 		Assert.Equal(PlayerControls.UI_STATE_PAUSE, player.UI_curState);

@@ -715,6 +715,7 @@ public class PlayerControls : MonoBehaviour {
 			NGUITools.SetActive(player_gameobjs[i], false);
 		}
 		player_id = id;
+		Daoju_playerinfo = id;
 		NGUITools.SetActive(player_gameobjs[player_id], true);
 		switch(player_id){
 		case 0:
@@ -3320,6 +3321,7 @@ public class PlayerControls : MonoBehaviour {
 	//金币商店界面初始化
 	private void checkMoneyUI(){
 		NGUITools.SetActive(UI_Money_removead, false);
+		NGUITools.SetActive(UI_Money_sharebutton, !isHaveShared);
 		if(!checkMoneyUI_ischecked){
 			checkMoneyUI_ischecked = true;
 			UI_Money_1.transform.localPosition = new Vector3(0, UI_Money_1.transform.localPosition.y + 120, 0);
@@ -3332,6 +3334,7 @@ public class PlayerControls : MonoBehaviour {
 		UI_Game_BreakAni_Hide();
 		NGUITools.SetActive(ui_game_helpani.gameObject, false);
 		NGUITools.SetActive(RebirthButton, false);
+		NGUITools.SetActive(PauseButton, true);
 	}
 	
 	public void showIsGoToStroeUI(){
