@@ -121,6 +121,13 @@ public class RunTests : GameTest
 		Frames(1);
 		Assert.False(player.isFly);
 		Assert.Equal(player.normalspeed, player.Speed);
+
+		// With no trail effect the collider comes back as well
+		player.TrailEffect = null;
+		Send("OnTriggerEnter", new GameObject("coll").GetComponent<Collider>());
+		Frames(1);
+		Assert.False(player.collider.enabled);
+		Until(() => player.collider.enabled, 120);
 	}
 
 	[Fact]
@@ -240,8 +247,10 @@ public class RunTests : GameTest
 		NewGame();
 		Send("PlayerDead");
 		Until(() => player.UI_curState == PlayerControls.UI_STATE_SCORE_END);
+		Frames(1);
 		NewGame();
 		Assert.True(player.PauseButton.activeSelf);
+		Assert.Equal(-9.81f, Physics.gravity.y);
 		player.rigidbody.velocity = new Vector3(0, -3, 0);
 		Send("OnApplicationPause");
 		Assert.Equal(PlayerControls.UI_STATE_PAUSE, player.UI_curState);

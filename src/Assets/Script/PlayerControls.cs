@@ -830,6 +830,8 @@ public class PlayerControls : MonoBehaviour {
 	#region 资源对象
 	//暂停前的重力与速度
 	private Vector3 pause_g,pause_v;
+	//开始时的重力
+	private Vector3 start_g;
 	//空中汉堡的预置
 	public Transform[] kongzhonghanbao;
 	#endregion// 资源对象
@@ -877,6 +879,8 @@ public class PlayerControls : MonoBehaviour {
 		PlatformCreator = GameObject.FindWithTag("PlatformCreator") as GameObject;
 		//原始位置
 		InitPos = transform.position;
+		//原始重力
+		start_g = Physics.gravity;
 		//默认动画
 		playeranimation[player_id].CrossFade("move");
 		
@@ -2038,8 +2042,8 @@ public class PlayerControls : MonoBehaviour {
 		{	
 			if(TrailEffect != null){
 				TrailEffect.gameObject.active = false;
-				collider.enabled = true;
 			}
+			collider.enabled = true;
 		}
         
 		if(transform.position.y < -50){
@@ -2385,6 +2389,8 @@ public class PlayerControls : MonoBehaviour {
 			//开启321
 			ui_game_ani.Play();
 			isPause =false;
+			//不经过321恢复暂停的分支，菜单中清零的重力在此恢复
+			Physics.gravity = start_g;
 			
 			if(isShowAdMob){
 				StoreKitBinding.hideAdmob();
