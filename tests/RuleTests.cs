@@ -66,10 +66,10 @@ public class RuleTests : GameTest
 		}
 		Assert.Equal(4, player.rebirth_times);
 
-		PlayerPrefs.SetInt("TotalHambers", 300);
+		PlayerPrefs.SetInt("TotalHambers", 299);
 		Launch();
 		Send("ReBirth");
-		Assert.Equal(300, player.TotalHambers);
+		Assert.Equal(299, player.TotalHambers);
 		Assert.Equal(0, player.rebirth_times);
 	}
 

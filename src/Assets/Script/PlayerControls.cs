@@ -1072,7 +1072,7 @@ public class PlayerControls : MonoBehaviour {
 		transform.position = new Vector3(transform.position.x, 0, transform.position.z);
 		
 		//产生空中汉堡
-		Component copy = Instantiate(  kongzhonghanbao[ Random.Range(0, kongzhonghanbao.Length-1)] , new Vector3(0, 0, 100) , Quaternion.identity ) as Component;
+		Component copy = Instantiate(  kongzhonghanbao[ Random.Range(0, kongzhonghanbao.Length)] , new Vector3(0, 0, 100) , Quaternion.identity ) as Component;
 		Transform trans = copy.GetComponent("Transform") as Transform;
 		Quaternion q = Quaternion.identity;
 		q.eulerAngles = new Vector3(0, 0, 0);
@@ -3256,7 +3256,7 @@ public class PlayerControls : MonoBehaviour {
 	//复活按钮
 	public void ReBirth(){
 		
-		if(Rebirth_Coins[rebirth_times] < TotalHambers){
+		if(Rebirth_Coins[rebirth_times] <= TotalHambers){
 			player.TotalHambersOld -= Rebirth_Coins[rebirth_times];
 			player.TotalHambers -= Rebirth_Coins[rebirth_times];
 			rebirth_times++;
