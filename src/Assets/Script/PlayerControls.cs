@@ -876,7 +876,7 @@ public class PlayerControls : MonoBehaviour {
 		Gun_normalPrefabs1 = Gun_normalPrefabs;
 		Gun_QiangHuo1 = Gun_QiangHuo;
 		
-		PlatformCreator = GameObject.FindWithTag("PlatformCreator") as GameObject;
+		PlatformCreator = GameObject.FindWithTag("PlatformCreator");
 		//原始位置
 		InitPos = transform.position;
 		//原始重力
@@ -968,7 +968,6 @@ public class PlayerControls : MonoBehaviour {
 		Vector3 direction = new Vector3(0,-1,0);
 		
 		RaycastHit hit;
-		hit = new RaycastHit();
 		
 		int layermask = 1 << 12;
 
@@ -1486,9 +1485,7 @@ public class PlayerControls : MonoBehaviour {
 			Vector3 pos = Gun_lastShotZombie.transform.position;
 			
 			if(pos.z > Gun_ZombieShotZ2){
-				pos = Gun_lastShotZombie.transform.position;
 				if(pos.z < Gun_ZombieShotZ){
-					pos = Gun_lastShotZombie.transform.position;
 					float x = pos.x - transform.position.x;
 					
 					
@@ -1502,9 +1499,7 @@ public class PlayerControls : MonoBehaviour {
 			Vector3 pos = son.transform.position;
 			
 			if(pos.z > Gun_ZombieShotZ2){
-				pos = son.transform.position;
 				if(pos.z < Gun_ZombieShotZ) {
-					pos = son.transform.position;
 					float x = pos.x - transform.position.x;
 					
 					
@@ -1577,7 +1572,6 @@ public class PlayerControls : MonoBehaviour {
 			Vector3 pos = son.transform.position;
 			
 			if(pos.z < Gun_ZombieFar){
-				pos = son.transform.position;
 				if(pos.z > -1){ 
 					return false;
 				}
@@ -1590,7 +1584,7 @@ public class PlayerControls : MonoBehaviour {
 	#region 表现层 player animation
 	//角色表现层函数
 	private void PlayerAnimationUpdate(){
-		CapsuleCollider capsule = base.gameObject.GetComponent<CapsuleCollider>();
+		CapsuleCollider capsule = gameObject.GetComponent<CapsuleCollider>();
 		capsule.center = new Vector3(0, 0.85f, 0);
 		capsule.height = 1.7f ;
 		
@@ -1649,8 +1643,7 @@ public class PlayerControls : MonoBehaviour {
 			checkToNormalAnimation();
 			
 			
-			float x = transform.position.x;
-			x = -(LEFTRIGHT / PlayerAnimationTime[1] ) * PlayerAnimation_curtime + PlayerAnimation_lastx;
+			float x = -(LEFTRIGHT / PlayerAnimationTime[1] ) * PlayerAnimation_curtime + PlayerAnimation_lastx;
 			if(PlayerAnimation_curtime == 0){
 				x = PlayerAnimation_lastx > 0? 0: -LEFTRIGHT;
 			}
@@ -1662,7 +1655,6 @@ public class PlayerControls : MonoBehaviour {
 			playeranimation[player_id].CrossFade("r", 0.1f);
 			checkToNormalAnimation();
 			
-			x = transform.position.x;
 			x = LEFTRIGHT / PlayerAnimationTime[2] * PlayerAnimation_curtime + PlayerAnimation_lastx;
 			if(PlayerAnimation_curtime == 0){
 				x = PlayerAnimation_lastx < 0? 0: LEFTRIGHT;
@@ -1691,7 +1683,6 @@ public class PlayerControls : MonoBehaviour {
 			playeranimation[player_id].CrossFade("jump");
 			PlayerAnimation_curtime += Time.deltaTime;
 			
-			x = transform.position.x;
 			x = -(LEFTRIGHT / jumpleftright_timer) * PlayerAnimation_curtime + PlayerAnimation_lastx;
 			if(PlayerAnimation_curtime >= jumpleftright_timer){
 				x = PlayerAnimation_lastx > 0? 0: -LEFTRIGHT;
@@ -1703,7 +1694,6 @@ public class PlayerControls : MonoBehaviour {
 			playeranimation[player_id].CrossFade("jump");
 			PlayerAnimation_curtime += Time.deltaTime;
 			
-			x = transform.position.x;
 			x = LEFTRIGHT / jumpleftright_timer * PlayerAnimation_curtime + PlayerAnimation_lastx;
 			if(PlayerAnimation_curtime >= jumpleftright_timer){
 				x = PlayerAnimation_lastx < 0? 0: LEFTRIGHT;
@@ -1745,8 +1735,7 @@ public class PlayerControls : MonoBehaviour {
 			
 			PlayerAnimation_curtime += Time.deltaTime;
 
-			float animationTime =0.0f;
-			animationTime = PlayerAnimationTime[PlayerAnimation_iState] ;
+			float animationTime = PlayerAnimationTime[PlayerAnimation_iState] ;
 			
 			if(PlayerAnimation_curtime >= animationTime ){
 				isOver = true;
