@@ -318,7 +318,7 @@ public class PlayerControls : MonoBehaviour {
 		,0
 		,0.4f
 		};
-	#endregion// 全局变量 全局变量 gun声明
+	#endregion// gun声明
 	
 	#region game逻辑声明
 	
@@ -364,7 +364,7 @@ public class PlayerControls : MonoBehaviour {
 	public GameObject RebirthButton;
 	public GameObject PauseButton;
 	
-	#endregion// ui声明 全局变量 全局变量
+	#endregion// ui声明
 	
 	#region 全局变量
 	
@@ -379,7 +379,7 @@ public class PlayerControls : MonoBehaviour {
 	#region ui全局变量声明
 	
 	//界面状态机
-	internal int UI_curState = 0;
+	internal int UI_curState = UI_STATE_MAINMENU;
 	//界面返回栈
 	private Stack UI_stack = new Stack();
 	
