@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The tables the jobs rest on
+// The tables the game's rules rest on: boxes, unlocks, rebirth prices, upgrade caps
 public class RuleTests : GameTest
 {
 	[Fact]
